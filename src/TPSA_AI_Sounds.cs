@@ -16,6 +16,22 @@ public class TPSA_AI_Sounds : MonoBehaviour
     public AudioClip[] FootstepsGravel;
     public AudioClip[] FootstepsMetal;
     public AudioClip[] FootstepsWood;
+    public AudioClip[] RandomFx;
+
+    /// <summary>
+    /// Returns a random clip of RandomFx, or null for an empty list.
+    /// </summary>
+    public AudioClip SelectRandomFxAudio()
+    {
+        AudioClip CurrentaudioClip = null;
+
+        if (RandomFx.Length > 0)
+        {
+            CurrentaudioClip = RandomFx[Random.Range(0, RandomFx.Length)];
+        }
+
+        return CurrentaudioClip;
+    }
 
     /// <summary>
     /// Returns null for an unmatched tag or an empty list; tags match case-sensitively.

@@ -847,7 +847,7 @@ public class TPSA_WeaponController : MonoBehaviour
                         if (lastTimePlayedFX < Time.time)
                         {
                             lastTimePlayedFX = Time.time + 1f;
-                            TPSA_Utils.PlaySoundAtPosition(TPSA_Sounds.Instance.SelectRandomFxAudio(), hit.point, 1f, hit.transform, 1f);
+                            TPSA_Utils.PlaySoundAtPosition(TPSA_AI_Sounds.Instance.SelectRandomFxAudio(), hit.point, 1f, hit.transform, 1f);
                         }
                     }
 
@@ -866,7 +866,7 @@ public class TPSA_WeaponController : MonoBehaviour
                         // A hit sound plays at most once every 0.3 s, so pellets from one
                         // multi-ray shot play a single sound.
                         lastTimePlayedHit = Time.time + 0.3f;
-                        TPSA_Utils.PlaySoundAtPosition(TPSA_Sounds.Instance.SelectHitAudio(hit.collider.tag), hit.point, 1f, hit.transform, 1.6f);
+                        TPSA_Utils.PlaySoundAtPosition(TPSA_AI_Sounds.Instance.SelectHitAudio(hit.collider.tag), hit.point, 1f, hit.transform, 1.6f);
                     }
 
                     TPSA_Damage damageInformation = new TPSA_Damage();

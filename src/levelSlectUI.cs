@@ -309,9 +309,10 @@ public class levelSlectUI : MonoBehaviour {
                 break;
 
 
-            // This covers 0 and negative values. It only writes "Level_1" and changes no buttons.
+            // This covers 0 and negative values. It only writes "StartUP", from which gameplay
+            // seeds LeveltoUnlock to 1, and changes no buttons.
             default:
-                PlayerPrefs.SetInt("Level_1", 1);
+                PlayerPrefs.SetInt("StartUP", 1);
                 break;
 
 
