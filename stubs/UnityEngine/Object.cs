@@ -90,6 +90,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
         public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
+        public T[] GetComponents<T>() where T : Component { return components.OfType<T>().Where(c => !c.destroyed).ToArray(); }
         public Component GetComponent(string type)
         {
             return components.FirstOrDefault(c => !c.destroyed && BaseTypes(c.GetType()).Any(t => t.Name == type));
