@@ -54,7 +54,7 @@ public class gameplayMusic : MonoBehaviour
 		}
 			
 		
-			else if(PlayerPrefs.GetInt("Music")==0 && Time.timeScale==0.1f)
+			else if(PlayerPrefs.GetInt("Music")==0 || Time.timeScale==0.1f)
 			{
 				
 			if(_gamePlaySound.isPlaying==true )

@@ -78,4 +78,14 @@ public class RuleTests
 		game.Play("click ShootButton", "click ShootButton", "wait 330", "click Nextbt_Levelup");
 		Assert.Equal(3, PlayerPrefs.GetInt("LeveltoUnlock"));
 	}
+
+	[Fact]
+	public void GameplayMusicStopsWhilePausedWithSoundOffToo()
+	{
+		using Session game = new Session(("LeveltoUnlock", 1), ("Sound", 0), ("Music", 1));
+		game.Level(1);
+		Assert.True(Session.Get<AudioSource>("GameplayMusic").isPlaying);
+		game.Play("click PauseButton", "wait 1");
+		Assert.False(Session.Get<AudioSource>("GameplayMusic").isPlaying);
+	}
 }

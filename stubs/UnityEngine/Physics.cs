@@ -137,12 +137,13 @@ namespace UnityEngine
             foreach (Rigidbody body in Engine.Live().SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
             {
                 if (!body) continue;
+                Vector3 from = body.placed ? body.lastPosition : body.transform.position;
                 if (!body.isKinematic)
                 {
                     if (body.useGravity) body.velocity += gravity * Time.deltaTime;
                     body.transform.position += body.velocity * Time.deltaTime;
                 }
-                Vector3 from = body.placed ? body.lastPosition : body.transform.position, move = body.transform.position - from;
+                Vector3 move = body.transform.position - from;
                 body.lastPosition = body.transform.position;
                 body.placed = true;
                 Collider own = body.collider;
