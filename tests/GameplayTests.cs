@@ -10,14 +10,6 @@ public class GameplayTests
 	static gamePlayUIController UI { get { return Session.Get<gamePlayUIController>("GamePlayUI"); } }
 	static bool Exists(string name) { return Engine.SceneObjects.Any(g => g.name == name); }
 
-	/// <summary>Kills level 1's two enemies and waits for the level-up panel.</summary>
-	static void ClearLevel1(Session game)
-	{
-		game.Level(1);
-		game.Play("click ShootButton", "click ShootButton", "wait 330");
-		Assert.True(Session.Find("LevelUpPanel").activeSelf);
-	}
-
 	[Fact]
 	public void G1_LevelStartsAtItsSpawnWithItsEnemiesAndMusic()
 	{
@@ -98,7 +90,7 @@ public class GameplayTests
 		Assert.Equal(4, pistol.BulletsLeft);
 
 		pistol.BulletsLeft = 0;
-		string empty = game.Play("click ShootButton");
+		string empty = game.Play("wait 60", "click ShootButton");
 		Assert.Contains("[audio] One shot audio plays PistolEmpty", empty);
 		Assert.DoesNotContain("PistolShot", empty);
 		Assert.Equal(0, pistol.BulletsLeft);
@@ -263,7 +255,8 @@ public class GameplayTests
 	public void G11_LevelUpPanelNextUnlocksTheNextLevel()
 	{
 		using Session game = new Session(("LeveltoUnlock", 1));
-		ClearLevel1(game);
+		game.Level(1);
+		game.ClearLevel1();
 		Assert.Contains("[scene] 1 loaded", game.Play("click Nextbt_Levelup"));
 		Assert.Equal(2, PlayerPrefs.GetInt("LeveltoUnlock"));
 		Assert.True(Session.Find("L2Button").activeSelf);
@@ -273,19 +266,14 @@ public class GameplayTests
 	public void G11_LevelUpPanelReplaysOrGoesHome()
 	{
 		using Session game = new Session(("LeveltoUnlock", 1));
-		ClearLevel1(game);
+		game.Level(1);
+		game.ClearLevel1();
 		game.Play("click Replaybt_LevelUP");
 		Assert.True(Session.Find("LoadingPanel").activeSelf);
 		Assert.Contains("[scene] 2 loaded", game.Play("wait 5"));
 
-		ClearLevel1Again(game);
+		game.ClearLevel1();
 		Assert.Contains("[scene] 0 loaded", game.Play("click Homebt_levelUP"));
-	}
-
-	static void ClearLevel1Again(Session game)
-	{
-		game.Play("click ShootButton", "click ShootButton", "wait 330");
-		Assert.True(Session.Find("LevelUpPanel").activeSelf);
 	}
 
 	[Fact]

@@ -75,7 +75,8 @@ public class RuleTests
 	{
 		using Session game = new Session(("LeveltoUnlock", 3));
 		game.Level(1);
-		game.Play("click ShootButton", "click ShootButton", "wait 330", "click Nextbt_Levelup");
+		game.ClearLevel1();
+		game.Play("click Nextbt_Levelup");
 		Assert.Equal(3, PlayerPrefs.GetInt("LeveltoUnlock"));
 	}
 

@@ -38,6 +38,13 @@ public sealed class Session : IDisposable
 		return Play("click PlayButton", "click L" + n + "Button", "wait 5");
 	}
 
+	/// <summary>Shoots level 1's two enemies and waits for the level-up panel.</summary>
+	public void ClearLevel1()
+	{
+		Play("click ShootButton", "click ShootButton", "wait 330");
+		Assert.True(Find("LevelUpPanel").activeSelf);
+	}
+
 	public static GameObject Find(string name) { return Engine.SceneObjects.First(g => g.name == name); }
 	public static T Get<T>(string name) where T : Component { return Find(name).GetComponent<T>(); }
 
