@@ -22,12 +22,10 @@ namespace UnityEngine
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name; }
 
-        /// <summary>Copies a GameObject (or a component's GameObject) with its children into the scene.</summary>
+        /// <summary>Copies a GameObject with its children into the scene.</summary>
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            GameObject source = original as GameObject ?? ((Component)original).gameObject;
-            GameObject copy = Engine.Copy(source, position, rotation);
-            return original is GameObject ? copy : copy.GetComponent(original.GetType());
+            return Engine.Copy((GameObject)original, position, rotation);
         }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
@@ -43,7 +41,6 @@ namespace UnityEngine
         bool active = true;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -103,10 +100,8 @@ namespace UnityEngine
         public Animation animation { get { return GetComponent<Animation>(); } }
 
         public void SendMessage(string methodName) { Engine.Send(this, methodName, null, SendMessageOptions.RequireReceiver, false); }
-        public void SendMessage(string methodName, object value) { Engine.Send(this, methodName, value, SendMessageOptions.RequireReceiver, false); }
         public void SendMessage(string methodName, SendMessageOptions options) { Engine.Send(this, methodName, null, options, false); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.Send(this, methodName, value, options, false); }
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) { Engine.Send(this, methodName, null, options, true); }
         public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { Engine.Send(this, methodName, value, options, true); }
 
         public static GameObject Find(string name) { return Engine.Live().FirstOrDefault(g => g.name == name); }
@@ -123,17 +118,13 @@ namespace UnityEngine
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 
         public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
         public Collider collider { get { return gameObject.collider; } }
-        public Camera camera { get { return gameObject.camera; } }
         public Animation animation { get { return gameObject.animation; } }
 
         public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) { gameObject.SendMessageUpwards(methodName, options); }
         public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { gameObject.SendMessageUpwards(methodName, value, options); }
 
         /// <summary>The engine's own per-frame work for a built-in component (audio, agents, loading).</summary>
