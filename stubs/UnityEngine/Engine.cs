@@ -66,14 +66,14 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.deltaTime = 0.02f * Time.timeScale;
             foreach (MonoBehaviour mb in Scripts()) StartOnce(mb);
-            foreach (MonoBehaviour mb in Scripts()) Call(mb, "FixedUpdate");
+            Each("FixedUpdate");
             Physics.Step();
             foreach (MonoBehaviour mb in Scripts()) { StartOnce(mb); if (Runs(mb)) Call(mb, "Update"); }
             foreach (Component c in Live().SelectMany(g => g.components.ToList())) if (!(c is Behaviour b) || b.enabled) c.Tick();
             StepCoroutines();
-            foreach (MonoBehaviour mb in Scripts()) Call(mb, "LateUpdate");
+            Each("LateUpdate");
             GUI.drawn.Clear();
-            foreach (MonoBehaviour mb in Scripts()) Call(mb, "OnGUI");
+            Each("OnGUI");
             keys.Clear();
             foreach (PendingDestroy p in destroys.ToList())
             {
@@ -85,6 +85,7 @@ namespace UnityEngine
             if (pendingLevel >= 0) Load(pendingLevel);
         }
 
+        static void Each(string method) { foreach (MonoBehaviour mb in Scripts()) if (Runs(mb)) Call(mb, method); }
         static List<MonoBehaviour> Scripts() { return Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList(); }
         static bool Runs(MonoBehaviour mb) { return mb && mb.enabled && mb.awake && mb.gameObject.activeInHierarchy; }
         static void StartOnce(MonoBehaviour mb)
