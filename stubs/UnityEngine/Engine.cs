@@ -109,18 +109,11 @@ namespace UnityEngine
             else foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList()) if (mb.enabled && mb.awake) Call(mb, "OnDisable");
         }
 
+        /// <summary>Destroys an object with its children; the scripts only destroy whole objects.</summary>
         static void DestroyNow(Object target)
         {
-            if (target is Component c && !(target is Transform))
-            {
-                if (c.gameObject.activeInHierarchy && c is MonoBehaviour mb && mb.enabled && mb.awake) Call(c, "OnDisable");
-                if (c.awake) Call(c, "OnDestroy");
-                c.gameObject.components.Remove(c);
-                c.destroyed = true;
-                return;
-            }
             GameObject root = target as GameObject ?? ((Component)target).gameObject;
-            if (root.activeInHierarchy) { root.SetActive(false); }
+            if (root.activeInHierarchy) root.SetActive(false);
             List<GameObject> tree = root.transform.Tree();
             foreach (Component comp in tree.SelectMany(g => g.components).ToList()) if (comp.awake && comp is MonoBehaviour) Call(comp, "OnDestroy");
             root.transform.parent = null;
