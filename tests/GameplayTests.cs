@@ -56,6 +56,7 @@ public class GameplayTests
 		Assert.Contains("[audio] One shot audio plays PistolShot", shot);
 		Assert.Equal(4, Weapons.Weapons[0].BulletsLeft);
 		Assert.Contains(Engine.SceneObjects, g => g.name == "MuzzleFlash(Clone)" && g.transform.parent.name == "PistolMuzzle");
+		Assert.Equal(Session.Find("WeaponRoot").transform.position.y, Session.Find("MuzzleFlash(Clone)").transform.position.y);
 		Assert.True(Exists("Shell(Clone)"));
 		Assert.True(Session.Get<EnemyHealth>("L1Shotgun").isdead);
 		Assert.Contains(Engine.SceneObjects, g => g.name == "BodyParticle(Clone)" && g.transform.parent.name == "L1Shotgun");
@@ -361,9 +362,10 @@ public class GameplayTests
 	{
 		using Session game = new Session(("LeveltoUnlock", 1));
 		game.Level(1);
-		string hit = game.Play("click ShootButton", "click ShootButton", "wait 20", "click ShootButton");
+		string hit = game.Play("stick TurnJoyStick 0 -1", "wait 30", "stick TurnJoyStick 0 0", "click ShootButton");
 		Assert.Contains("[audio] One shot audio plays ConcreteHit", hit);
 		Assert.True(Exists("ConcreteParticle(Clone)"));
+		Assert.Equal(100f, Player.CurrentHealth);
 
 		Assert.Equal("MetalHit", TPSA_AI_Sounds.Instance.SelectHitAudio("Metal").name);
 		Assert.Null(TPSA_AI_Sounds.Instance.SelectHitAudio("Dirty"));

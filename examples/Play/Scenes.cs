@@ -22,6 +22,7 @@ public static class Scenes
 	{
 		GameObject go = new GameObject(name);
 		if (parent != null) go.transform.parent = parent.transform;
+		go.transform.localPosition = Vector3.zero;
 		go.SetActive(active);
 		return go;
 	}
@@ -160,9 +161,9 @@ public static class Scenes
 		pc.MoveJoystick = player.AddComponent<JoystickEvent>();
 		pc.CameraJoystick = player.AddComponent<JoystickEventCamera>();
 
-		GameObject camera = Make("PlayerCamera", player, new Vector3(0, 2.2f, -3));
+		GameObject camera = Make("PlayerCamera", player, new Vector3(0.7f, 2.2f, -3));
 		camera.tag = "MainCamera";
-		camera.transform.localRotation = Quaternion.Euler(3, 0, 0);
+		camera.transform.localRotation = Quaternion.Euler(3, -2, 0);
 		pc.PCamera = player.AddComponent<TPSA_PlayerCamera>();
 		pc.PCamera.MCamera = camera;
 		pc.PCamera.CameraObject = camera.AddComponent<Camera>();
