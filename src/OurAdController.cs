@@ -13,7 +13,7 @@ public class OurAdController : MonoBehaviour {
 		banner = (AdmobMIRETRA) GameObject.Find("AdmobMIRETRAObject").GetComponent("AdmobMIRETRA");
 		AdmobInter = (AdmobMIRETRA_Interstitial) GameObject.Find("AdmobMIRETRAInterstitialObject").GetComponent("AdmobMIRETRA_Interstitial");
 
-		Advertisement.Initialize ("YOUR_UNITY_GAME_ID", false);
+		Advertisement.Initialize (UnityGameID, false);
 
 	}
 	

@@ -63,6 +63,18 @@ public class TPSA_AI_Sounds : MonoBehaviour
                     CurrentaudioClip = FootstepsWood[Random.Range(0, FootstepsWood.Length)];
                 }
                 break;
+            case "Dirty":
+                if (FootstepsDirty.Length > 0)
+                {
+                    CurrentaudioClip = FootstepsDirty[Random.Range(0, FootstepsDirty.Length)];
+                }
+                break;
+            case "Gravel":
+                if (FootstepsGravel.Length > 0)
+                {
+                    CurrentaudioClip = FootstepsGravel[Random.Range(0, FootstepsGravel.Length)];
+                }
+                break;
             case "Forest":
                 if (FootstepsForest.Length > 0)
                 {

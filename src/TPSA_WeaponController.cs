@@ -180,7 +180,7 @@ public class TPSA_WeaponController : MonoBehaviour
                     t = CurrentSelectedWeapon.Crosshair;
                 }
 
-                GUI.color = new Color(GUI.color.r, GUI.color.b, GUI.color.g, 0.5f);
+                GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 0.5f);
                 // A centred square, e.g. 1920x1080 at size 80 starts at (920, 500). Screen.width /
                 // 2 is integer division.
                 GUI.DrawTexture(new Rect(Screen.width / 2 - crosshairCurretSize * 0.5f, Screen.height / 2 - crosshairCurretSize * 0.5f, crosshairCurretSize, crosshairCurretSize), t, ScaleMode.ScaleToFit, true, 0);
@@ -370,6 +370,9 @@ public class TPSA_WeaponController : MonoBehaviour
     public void SelectWeapon(int weaponId)
     {
         if (HowManyWeaponsPlayerHas() == 0) return;
+
+        // hides the weapon held before
+        DeactivateSelectedWeapon();
 
         int arrayCount = Weapons.Length;
 

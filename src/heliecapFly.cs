@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Arms the helicopter shooter once it climbs above height 68 and freezes its animation while time
-/// is slowed.
+/// Arms the helicopter shooter above height 68 while it and the player live, and freezes its
+/// animation while time is slowed.
 /// </summary>
 public class heliecapFly : MonoBehaviour 
 {
@@ -23,7 +23,7 @@ public class heliecapFly : MonoBehaviour
 	void Update ()
 	{
 		Debug.Log(gameObject.transform.position.y);
-		if(gameObject.transform.position.y > 68.0f)
+		if(gameObject.transform.position.y > 68.0f && !_HeliShooter.Win && !_HeliShooter._EnemyHealthScript.isdead)
 		{
 			// Shoot is only ever set to true here, so dropping back below 68 does not disarm the
 			// shooter.

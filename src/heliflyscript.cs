@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Climbs only while the height is exactly 67, and sinks once the height reaches 80.6 or more.
+/// Climbs from height 67 until it reaches 80.6, and sinks once the height reaches 80.6 or more.
 /// </summary>
 public class heliflyscript : MonoBehaviour 
 {
@@ -16,7 +16,7 @@ public class heliflyscript : MonoBehaviour
 	void Update () {
 	
 	
-		if(transform.position.y==67)
+		if(transform.position.y>=67 && transform.position.y<80.6f)
 		{
 			transform.Translate(Vector3.up * Time.deltaTime*10.0f);
 		}

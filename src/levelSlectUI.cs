@@ -184,10 +184,10 @@ public class levelSlectUI : MonoBehaviour {
         levelID = PlayerPrefs.GetInt("LeveltoUnlock");
 
         Debug.Log(PlayerPrefs.GetInt("LeveltoUnlock"));
-        // Values above 9 are treated as 9.
-        if (levelID > 9)
+        // Values above 10 are treated as 10.
+        if (levelID > 10)
         {
-            levelID = 9;
+            levelID = 10;
 
         }
 
@@ -307,6 +307,10 @@ public class levelSlectUI : MonoBehaviour {
                 Lock8.SetActive(false);
                 Lock9.SetActive(false);
                 break;
+            case 10:
+                L10Button.SetActive(true);
+                Lock10.SetActive(false);
+                goto case 9;
 
 
             // This covers 0 and negative values. It only writes "StartUP", from which gameplay

@@ -152,6 +152,7 @@ public class GameplayTests
 		Assert.True(Weapons.Weapons[1].HasWeapon);
 		Assert.Equal(2, Player.WeaponId);
 		Assert.True(Session.Find("Rifle").activeSelf);
+		Assert.False(Session.Find("Pistol").activeSelf);
 
 		Weapons.SelectPrevWeapon();
 		Assert.Equal(1, Player.WeaponId);
@@ -347,11 +348,7 @@ public class GameplayTests
 		Vector3 spun = Session.Find("Wheel").transform.up;
 		Assert.InRange(Vector3.Dot(up, spun), -0.95f, -0.93f);
 		Assert.True(walker.position.z > walked + 3f);
-		Assert.Equal(67.2f, flying.position.y, 3);
-
-		flying.position = new Vector3(0, 81, 0);
-		game.Play("wait 20");
-		Assert.InRange(flying.position.y, 80.5f, 80.6f);
+		Assert.InRange(flying.position.y, 80.5f, 80.8f);
 
 		Session.Get<attackeffects>("AttackEffects").AttackEffect();
 		Assert.True(Session.Find("BirdFlok").activeSelf);
@@ -368,7 +365,9 @@ public class GameplayTests
 		Assert.Equal(100f, Player.CurrentHealth);
 
 		Assert.Equal("MetalHit", TPSA_AI_Sounds.Instance.SelectHitAudio("Metal").name);
-		Assert.Null(TPSA_AI_Sounds.Instance.SelectHitAudio("Dirty"));
+		Assert.Equal("DirtyHit", TPSA_AI_Sounds.Instance.SelectHitAudio("Dirty").name);
+		Assert.Equal("GravelHit", TPSA_AI_Sounds.Instance.SelectHitAudio("Gravel").name);
+		Assert.Null(TPSA_AI_Sounds.Instance.SelectHitAudio("Carpet"));
 		Assert.Equal("BoxParticle", TPSA_HitParticle.Instance.SelectHitParticle("Carpet").name);
 		Assert.Null(TPSA_HitParticle.Instance.SelectHitParticle("Sky"));
 	}

@@ -88,6 +88,7 @@ public class MenuTests
 		string shown = game.Play("click PlayButton");
 		Assert.Contains("[ads] AdMob banner shown", shown);
 		Assert.Contains("[ads] AdMob interstitial shown", shown);
+		Assert.Contains("[ads] Unity Ads initialized for game ExampleGameID", shown);
 		Assert.True(Session.Get<AdmobMIRETRA>("AdmobMIRETRAObject").bannerShown);
 
 		System.IO.StringWriter video = new System.IO.StringWriter();
@@ -122,14 +123,14 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void S1_LevelsAboveNineShowAsNine()
+	public void S1_LevelsAboveTenShowAsTen()
 	{
 		using Session game = new Session(("LeveltoUnlock", 12));
 		game.Play("click PlayButton");
 		Assert.True(Session.Find("L9Button").activeSelf);
 		Assert.False(Session.Find("Lock9").activeSelf);
-		Assert.False(Session.Find("L10Button").activeSelf);
-		Assert.True(Session.Find("Lock10").activeSelf);
+		Assert.True(Session.Find("L10Button").activeSelf);
+		Assert.False(Session.Find("Lock10").activeSelf);
 	}
 
 	[Fact]

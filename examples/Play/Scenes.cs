@@ -60,7 +60,7 @@ public static class Scenes
 	static GameObject AdsManager()
 	{
 		GameObject ads = Make("AdsManger");
-		ads.AddComponent<OurAdController>();
+		ads.AddComponent<OurAdController>().UnityGameID = "ExampleGameID";
 		Make("AdmobMIRETRAObject").AddComponent<AdmobMIRETRA>();
 		Make("AdmobMIRETRAInterstitialObject").AddComponent<AdmobMIRETRA_Interstitial>();
 		return ads;

@@ -1,4 +1,4 @@
-// Stand-in for Unity Ads: an ad service, so it only prints what it would show. An ad is ready once
+// Stand-in for Unity Ads: an ad service, so it only prints what it would do. An ad is ready once
 // Initialize has run.
 namespace UnityEngine.Advertisements
 {
@@ -6,7 +6,7 @@ namespace UnityEngine.Advertisements
 	{
 		static bool initialized;
 
-		public static void Initialize(string appId, bool testMode) { initialized = true; }
+		public static void Initialize(string appId, bool testMode) { initialized = true; Debug.Log("[ads] Unity Ads initialized for game " + appId); }
 
 		public static bool IsReady() { return initialized; }
 
