@@ -11,7 +11,7 @@ public class GameplayTests
 	static bool Exists(string name) { return Engine.SceneObjects.Any(g => g.name == name); }
 
 	[Fact]
-	public void G1_LevelStartsAtItsSpawnWithItsEnemiesAndMusic()
+	public void LevelStartsAtItsSpawnWithItsEnemiesAndMusic()
 	{
 		using Session game = new Session(("LeveltoUnlock", 2), ("Sound", 1), ("Music", 1));
 		game.Level(2);
@@ -28,7 +28,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void G2_SticksMoveTurnAndTilt()
+	public void SticksMoveTurnAndTilt()
 	{
 		using Session game = new Session(("LeveltoUnlock", 1));
 		game.Level(1);
@@ -48,7 +48,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void G3_RaycastShotSpendsARoundAndKillsWhatItHits()
+	public void RaycastShotSpendsARoundAndKillsWhatItHits()
 	{
 		using Session game = new Session(("LeveltoUnlock", 1));
 		game.Level(1);
@@ -63,7 +63,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void G3_PhysicsAndTrajectoryWeaponsLaunchWhatDamages()
+	public void PhysicsAndTrajectoryWeaponsLaunchWhatDamages()
 	{
 		using Session game = new Session(("LeveltoUnlock", 1));
 		game.Level(1);
@@ -80,7 +80,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void G3_EmptyMagazineReloadsOrClicks()
+	public void EmptyMagazineReloadsOrClicks()
 	{
 		using Session game = new Session(("LeveltoUnlock", 1));
 		game.Level(1);
@@ -98,7 +98,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void G4_ZoomAimsAndScopes()
+	public void ZoomAimsAndScopes()
 	{
 		using Session game = new Session(("LeveltoUnlock", 1));
 		game.Level(1);
@@ -126,7 +126,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void G5_ChangeWeaponCyclesOwnedWeaponsThenNone()
+	public void ChangeWeaponCyclesOwnedWeaponsThenNone()
 	{
 		using Session game = new Session(("LeveltoUnlock", 1));
 		game.Level(1);
@@ -144,7 +144,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void G6_WeaponCallsDoWhatTheirCommentsSay()
+	public void WeaponCallsDoWhatTheirCommentsSay()
 	{
 		using Session game = new Session(("LeveltoUnlock", 1));
 		game.Level(1);
@@ -172,7 +172,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void G7_EnemiesWalkFaceAndFireUntilThePlayerDies()
+	public void EnemiesWalkFaceAndFireUntilThePlayerDies()
 	{
 		using Session game = new Session(("LeveltoUnlock", 2));
 		game.Level(2);
@@ -194,7 +194,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void G8_OneHitKillsAnEnemyOnce()
+	public void OneHitKillsAnEnemyOnce()
 	{
 		using Session game = new Session(("LeveltoUnlock", 1));
 		game.Level(1);
@@ -215,7 +215,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void G9_HelicopterArmsFiresAndFallsToTwoHits()
+	public void HelicopterArmsFiresAndFallsToTwoHits()
 	{
 		using Session game = new Session(("LeveltoUnlock", 3));
 		game.Level(3);
@@ -238,7 +238,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void G10_ClearedLevelLevelsUpAfterFiveSecondsThenShowsThePanel()
+	public void ClearedLevelLevelsUpAfterFiveSecondsThenShowsThePanel()
 	{
 		using Session game = new Session(("LeveltoUnlock", 1));
 		game.Level(1);
@@ -254,7 +254,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void G11_LevelUpPanelNextUnlocksTheNextLevel()
+	public void LevelUpPanelNextUnlocksTheNextLevel()
 	{
 		using Session game = new Session(("LeveltoUnlock", 1));
 		game.Level(1);
@@ -265,7 +265,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void G11_LevelUpPanelReplaysOrGoesHome()
+	public void LevelUpPanelReplaysOrGoesHome()
 	{
 		using Session game = new Session(("LeveltoUnlock", 1));
 		game.Level(1);
@@ -279,7 +279,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void G12_PlayerDeathFailsTheLevel()
+	public void PlayerDeathFailsTheLevel()
 	{
 		using Session game = new Session(("LeveltoUnlock", 2));
 		game.Level(2);
@@ -295,7 +295,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void G13_PauseResumeRetryAndHome()
+	public void PauseResumeRetryAndHome()
 	{
 		using Session game = new Session(("LeveltoUnlock", 1));
 		game.Level(1);
@@ -319,7 +319,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void G14_TriggerWakesItsEnemyOnce()
+	public void TriggerWakesItsEnemyOnce()
 	{
 		using Session game = new Session(("LeveltoUnlock", 1));
 		game.Level(1);
@@ -335,7 +335,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void G15_PropsPlayTheirParts()
+	public void PropsPlayTheirParts()
 	{
 		using Session game = new Session(("LeveltoUnlock", 1));
 		game.Level(1);
@@ -355,7 +355,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void G16_HitsPickSoundAndParticleBySurface()
+	public void HitsPickSoundAndParticleBySurface()
 	{
 		using Session game = new Session(("LeveltoUnlock", 1));
 		game.Level(1);

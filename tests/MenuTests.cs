@@ -5,7 +5,7 @@ using Xunit;
 public class MenuTests
 {
 	[Fact]
-	public void M1_PlayButtonLoadsTheLevelSelect()
+	public void PlayButtonLoadsTheLevelSelect()
 	{
 		using Session game = new Session();
 		Assert.Contains("[scene] 1 loaded", game.Play("click PlayButton"));
@@ -13,14 +13,14 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M2_MoreGamesOpensTheStorePage()
+	public void MoreGamesOpensTheStorePage()
 	{
 		using Session game = new Session();
 		Assert.Contains("[app] opens https://play.google.com/store/apps/developer", game.Play("click MoreGamesButton"));
 	}
 
 	[Fact]
-	public void M3_SoundButtonsSaveAndSwap()
+	public void SoundButtonsSaveAndSwap()
 	{
 		using Session game = new Session(("Music", 1));
 		Assert.True(Session.Find("SoundOffButton").activeSelf);
@@ -40,7 +40,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M4_MusicButtonsSaveSwapAndPlay()
+	public void MusicButtonsSaveSwapAndPlay()
 	{
 		using Session game = new Session(("Sound", 1));
 		AudioSource music = Session.Get<AudioSource>("MainMenu");
@@ -58,7 +58,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M4_MenuMusicFollowsMusicWhateverSound()
+	public void MenuMusicFollowsMusicWhateverSound()
 	{
 		using Session game = new Session(("Sound", 0), ("Music", 1));
 		game.Play("wait 1");
@@ -67,7 +67,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M5_EscapeQuits()
+	public void EscapeQuits()
 	{
 		using Session game = new Session();
 		Assert.Contains("[app] quits", game.Play("key escape"));
@@ -75,7 +75,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void A1_AdsManagerAnswersAdMobAndUnityAds()
+	public void AdsManagerAnswersAdMobAndUnityAds()
 	{
 		using Session game = new Session();
 		AdmobMIRETRA banner = Session.Get<AdmobMIRETRA>("AdmobMIRETRAObject");
@@ -98,7 +98,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void S1_UnlockedLevelsShow()
+	public void UnlockedLevelsShow()
 	{
 		using Session game = new Session(("LeveltoUnlock", 3));
 		game.Play("click PlayButton");
@@ -110,7 +110,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void S1_FirstRunSeedsLevelToUnlockInGameplay()
+	public void FirstRunSeedsLevelToUnlockInGameplay()
 	{
 		using Session game = new Session();
 		game.Play("click PlayButton");
@@ -123,7 +123,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void S1_LevelsAboveTenShowAsTen()
+	public void LevelsAboveTenShowAsTen()
 	{
 		using Session game = new Session(("LeveltoUnlock", 12));
 		game.Play("click PlayButton");
@@ -134,7 +134,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void S2_PickingALevelLoadsItThroughTheLoadingBar()
+	public void PickingALevelLoadsItThroughTheLoadingBar()
 	{
 		using Session game = new Session(("LeveltoUnlock", 2));
 		game.Play("click PlayButton", "click L2Button");
@@ -154,7 +154,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void S3_BackGoesHome()
+	public void BackGoesHome()
 	{
 		using Session game = new Session();
 		game.Play("click PlayButton");

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules the jobs rest on: kill targets, weapon cycling, bullet boxes, pausing and unlocking.</summary>
+/// <summary>The rules the game rests on: kill targets, weapon cycling, bullet boxes, pausing and unlocking.</summary>
 public class RuleTests
 {
 	[Fact]
