@@ -28,53 +28,53 @@ public class TPSA_HitParticle : MonoBehaviour
 
      
        
-        GameObject CurParent = null;
+        GameObject CurrentParticle = null;
 
-        // An unmatched or null tag leaves CurParent null, so callers must handle a null return.
+        // An unmatched or null tag leaves CurrentParticle null, so callers must handle a null return.
         // Matching is exact and case-sensitive.
         switch (HitTag)
         {
 
             case ("Concrete"):
-                    CurParent = ConcreteParticle;
+                    CurrentParticle = ConcreteParticle;
                     break;
 
             case ("Body"):
-                   CurParent = BodyParticle;
+                   CurrentParticle = BodyParticle;
                      break;
 
             // Enemy reuses the body effect, as Carpet reuses Box and Wet reuses Water.
             case ("Enemy"):
-                    CurParent = BodyParticle;
+                    CurrentParticle = BodyParticle;
                     break;
 
             case ("Water"):
-                    CurParent = WaterParticle;
+                    CurrentParticle = WaterParticle;
                     break;
 
             case ("Box"):
-                    CurParent = BoxParticle;
+                    CurrentParticle = BoxParticle;
                     break;
 
             case ("Carpet"):
-                    CurParent = BoxParticle;
+                    CurrentParticle = BoxParticle;
                     break;
 
              case ("Metal"):
-                    CurParent = MetalParticle;
+                    CurrentParticle = MetalParticle;
                     break;
             case ("Wet"):
-                    CurParent = WaterParticle;
+                    CurrentParticle = WaterParticle;
                     break;
 
             case ("Wood"):
-                    CurParent =  WoodParticle;
+                    CurrentParticle =  WoodParticle;
                     break;
 
         }
 
 
-        return CurParent;
+        return CurrentParticle;
     }
 
 

@@ -58,7 +58,7 @@ public class TPSA_WeaponController : MonoBehaviour
     /// <summary>
     /// Holds only the latest object from PhysicsFire.
     /// </summary>
-    private GameObject              physicsObjects;                                     // Store the physics object instantiated after fire, in order to use on FixedUpdate.
+    private GameObject              physicsObject;                                      // Store the physics object instantiated after fire, in order to use on FixedUpdate.
 
     /// <summary>
     /// Selects by default the first weapon of the character, enables and place the first weapon.
@@ -144,9 +144,9 @@ public class TPSA_WeaponController : MonoBehaviour
         // Force is added on every physics step while the last fired object stays active, so it
         // keeps accelerating until it is deactivated or destroyed. Random.Range(1, 50) on ints
         // gives 1..49, e.g. Power 100 pushes with 101..149 per step.
-        if (physicsObjects != null && physicsObjects.activeSelf)
+        if (physicsObject != null && physicsObject.activeSelf)
         {
-            TPSA_PhysicsFireObject pfo = physicsObjects.GetComponent<TPSA_PhysicsFireObject>();
+            TPSA_PhysicsFireObject pfo = physicsObject.GetComponent<TPSA_PhysicsFireObject>();
 
             // only if the physics object has the component and exist a Weapon selected
             if (pfo == null || CurrentSelectedWeapon == null) return;
@@ -770,11 +770,11 @@ public class TPSA_WeaponController : MonoBehaviour
 		Quaternion particleRotation = Quaternion.FromToRotation(Vector3.up, hit.normal);
 		Vector3 particlePosition 	= hit.point;
 		
-        GameObject blood = (GameObject)Instantiate(particle, particlePosition, particleRotation);
+        GameObject particleInstance = (GameObject)Instantiate(particle, particlePosition, particleRotation);
 		
-        blood.transform.parent = hit.transform;
+        particleInstance.transform.parent = hit.transform;
 
-        return blood;
+        return particleInstance;
     }
 	
 	/// <summary>
@@ -800,11 +800,11 @@ public class TPSA_WeaponController : MonoBehaviour
         gm.collider.SendMessageUpwards("ReceiveDamage", damageInformation, SendMessageOptions.DontRequireReceiver);
 
         // select particle
-        GameObject pa 				= TPSA_HitParticle.Instance.SelectHitParticle(gm.collider.tag);
+        GameObject hitParticle		= TPSA_HitParticle.Instance.SelectHitParticle(gm.collider.tag);
 
-        if (pa != null)
+        if (hitParticle != null)
         {
-            InstantiateParticle(hit, pa);
+            InstantiateParticle(hit, hitParticle);
         }
     }
 	
@@ -855,11 +855,11 @@ public class TPSA_WeaponController : MonoBehaviour
                     }
 
                     // select particle
-                    GameObject pa = TPSA_HitParticle.Instance.SelectHitParticle(hit.collider.tag);
+                    GameObject hitParticle = TPSA_HitParticle.Instance.SelectHitParticle(hit.collider.tag);
 
-                    if (pa != null)
+                    if (hitParticle != null)
                     {
-                        InstantiateParticle(hit, pa);
+                        InstantiateParticle(hit, hitParticle);
                     }
 
 
@@ -893,7 +893,7 @@ public class TPSA_WeaponController : MonoBehaviour
                         hit.collider.SendMessageUpwards("AAReceiveDamage", damageInformation, SendMessageOptions.DontRequireReceiver);
                     }
 
-                    pa = null;
+                    hitParticle = null;
                 }
             }
         }
@@ -933,7 +933,7 @@ public class TPSA_WeaponController : MonoBehaviour
 
             // Only the most recent physics object is tracked, so a new shot stops FixedUpdate from
             // pushing the previous one.
-            physicsObjects = bomb;
+            physicsObject = bomb;
         }
     }
 
@@ -953,12 +953,12 @@ public class TPSA_WeaponController : MonoBehaviour
         damageInformation.Power 			= CurrentSelectedWeapon.Power;
 		
         // instantiate object
-        GameObject o 						= (GameObject)Instantiate(CurrentSelectedWeapon.PhysicsFireObject, CurrentSelectedWeapon.PhysicsFireObjectPosition.position, CurrentSelectedWeapon.PhysicsFireObjectPosition.rotation);
-        TPSA_PhysicsFireObject pfo 			= o.GetComponent<TPSA_PhysicsFireObject>();
+        GameObject bomb						= (GameObject)Instantiate(CurrentSelectedWeapon.PhysicsFireObject, CurrentSelectedWeapon.PhysicsFireObjectPosition.position, CurrentSelectedWeapon.PhysicsFireObjectPosition.rotation);
+        TPSA_PhysicsFireObject pfo 			= bomb.GetComponent<TPSA_PhysicsFireObject>();
         pfo.DamageInformation 				= damageInformation;
 
         // add rigid body                
-        Rigidbody rt 						= o.rigidbody;
+        Rigidbody rt 						= bomb.rigidbody;
         rt.isKinematic 						= false;
         rt.collider.isTrigger 				= false;
 

@@ -35,7 +35,7 @@ public class attackeffects : MonoBehaviour
 			// Setting the flag before starting the coroutine makes sure the empty scene starts the
 			// delay only once.
 			levelup = true;
-			StartCoroutine(		HealthDelay());
+			StartCoroutine(		LevelUpDelay());
 
         }
 	}
@@ -49,11 +49,11 @@ public class attackeffects : MonoBehaviour
     /// Waits five seconds, sends "LevelUPCase", then starts itself again, so the message repeats
     /// every five seconds for as long as this object lives.
     /// </summary>
-    IEnumerator HealthDelay()
+    IEnumerator LevelUpDelay()
     {
         yield return new WaitForSeconds(5f);
 		GameUIController.SendMessage("LevelUPCase", SendMessageOptions.DontRequireReceiver);
 		
-		StartCoroutine(HealthDelay());
+		StartCoroutine(LevelUpDelay());
     }
 }
