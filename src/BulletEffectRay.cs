@@ -20,7 +20,6 @@ public class BulletEffectRay : MonoBehaviour     {
             // in range spawns an effect every frame.
             if (Physics.Raycast (transform.position , fwd, out hit, 2)) {
                     
-                  float distance = hit.distance;
           Debug.DrawLine (transform.position,hit.transform.position);
             if (hit.transform.tag == "Player")
             {

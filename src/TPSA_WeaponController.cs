@@ -892,8 +892,6 @@ public class TPSA_WeaponController : MonoBehaviour
                         // the same data.
                         hit.collider.SendMessageUpwards("AAReceiveDamage", damageInformation, SendMessageOptions.DontRequireReceiver);
                     }
-
-                    hitParticle = null;
                 }
             }
         }
@@ -964,8 +962,8 @@ public class TPSA_WeaponController : MonoBehaviour
 
         // Velocity is zeroed first so the launch comes only from the impulse. With
         // ForceMode.Impulse the velocity change is the vector divided by the body's mass.
-        rt.rigidbody.velocity = Vector3.zero;
-        rt.rigidbody.AddForce(PController.GetStartingVelocity(), ForceMode.Impulse);
+        rt.velocity = Vector3.zero;
+        rt.AddForce(PController.GetStartingVelocity(), ForceMode.Impulse);
     }
 
 	#endregion

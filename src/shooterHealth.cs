@@ -51,7 +51,7 @@ public class shooterHealth : MonoBehaviour
                 isdead = true;
                 // After the retag, searches for the enemy's previous tag no longer find this
                 // object.
-                gameObject.tag = ("killed");
+                gameObject.tag = "killed";
                 _GamePlayUI.SendMessage("EnemyKilledNumber", SendMessageOptions.DontRequireReceiver);
                 _enemyKilled++;
                 // No sound plays while the game is paused. The isPlaying check stops simultaneous
