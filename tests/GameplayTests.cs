@@ -218,8 +218,9 @@ public class GameplayTests
 	public void HelicopterArmsFiresAndFallsToTwoHits()
 	{
 		using Session game = new Session(("LeveltoUnlock", 3));
-		game.Level(3);
-		Assert.Contains("[audio] Shooter plays L3HelicopterGun", game.Play("wait 60"));
+		string start = game.Level(3) + game.Play("wait 60");
+		Assert.DoesNotContain("[error]", start);
+		Assert.Contains("[audio] Shooter plays L3HelicopterGun", start);
 		Assert.True(Session.Get<helipadAnimControllert>("Shooter").Shoot);
 		game.Play("click PauseButton", "wait 1");
 		Assert.False(Session.Get<Animator>("L3Helicopter").enabled);

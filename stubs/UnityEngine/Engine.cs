@@ -65,7 +65,8 @@ namespace UnityEngine
             frameCount++;
             Time.time += Time.deltaTime;
             Time.deltaTime = 0.02f * Time.timeScale;
-            foreach (MonoBehaviour mb in Scripts()) StartOnce(mb);
+            // As the engine does, every running script is started before any Update, those a Start switches on too.
+            while (Scripts().Any(mb => Runs(mb) && !mb.started)) foreach (MonoBehaviour mb in Scripts()) StartOnce(mb);
             Each("FixedUpdate");
             Physics.Step();
             foreach (MonoBehaviour mb in Scripts()) { StartOnce(mb); if (Runs(mb)) Call(mb, "Update"); }
